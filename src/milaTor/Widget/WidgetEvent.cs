@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace milaTor.Widget
+{
+    [Serializable]
+    public class WidgetEvent : UnityEvent { }
+}
