@@ -1,4 +1,5 @@
 using UnityEngine;
+using milaTor.Widget;
 
 public class HelpCtrl : MonoBehaviour {
 

@@ -48,7 +48,7 @@ public class ItemListCtrl : MonoBehaviour {
 	
 	
 	[ContextMenu("CreatListcar")]
-	public void CreatList(List<GDECarData> datas , int nowcar) {
+	public void CreatList(List<GDETrashmasterData> datas , int nowcar) {
 		
 		for (int i = 0; i < list.Count; i++) {
 			

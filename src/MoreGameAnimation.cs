@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using DG.Tweening;
 using PromotSystem;
+using milaTor.Widget;
 
 public class MoreGameAnimation : MonoBehaviour
 {

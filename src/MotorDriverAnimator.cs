@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
+using DarkTonic.MasterAudio;
 
 
 public class MotorDriverAnimator : MonoBehaviour

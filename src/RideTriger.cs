@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Swaps the player in or out of car: V fades and rides, C fades and gets out; the fade calls

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class IKConfigure
+{
+    public AvatarIKGoal targetIk;
+    public Transform targetTransform;
+    public float weight;
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's time scale; 0 pauses play, 1 is normal speed.
+/// </summary>
+public static class TimeManager
+{
+    public static float scale
+    {
+        get
+        {
+            return Time.timeScale;
+        }
+        set
+        {
+            Time.timeScale = value;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+// Stand-in for the Unity engine (not the real engine): UnityAction delegates and UnityEvent.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    /// <summary>Listeners added at run time; Invoke calls them in order of adding.</summary>
+    [Serializable]
+    public class UnityEvent
+    {
+        List<UnityAction> calls;
+
+        public void AddListener(UnityAction call)
+        {
+            if (calls == null) calls = new List<UnityAction>();
+            calls.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call) { if (calls != null) calls.Remove(call); }
+
+        public void RemoveAllListeners() { calls = null; }
+
+        public void Invoke()
+        {
+            if (calls == null) return;
+            foreach (UnityAction call in calls.ToArray()) call();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0>
+    {
+        List<UnityAction<T0>> calls;
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            if (calls == null) calls = new List<UnityAction<T0>>();
+            calls.Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0> call) { if (calls != null) calls.Remove(call); }
+
+        public void RemoveAllListeners() { calls = null; }
+
+        public void Invoke(T0 arg0)
+        {
+            if (calls == null) return;
+            foreach (UnityAction<T0> call in calls.ToArray()) call(arg0);
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using DarkTonic.MasterAudio;
+using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
+using Xunit;
+
+// The engine stand-in keeps one world, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of every test: a fresh world of the engine stand-in and of the library replacements.
+/// </summary>
+public abstract class WorldTest
+{
+    protected WorldTest()
+    {
+        EngineHost.ClearWorld();
+        MasterAudio.PlayedSounds.Clear();
+        CrossPlatformInputManager.SetAxis("Horizontal", 0);
+        CrossPlatformInputManager.SetAxis("Vertical", 0);
+        SDKManager.AnswerPaidForTests = false;
+        PromotSystem.PromotSystemManagers.Instance().enablePromot = false;
+        Random.InitState(1);
+    }
+
+    /// <summary>Runs frames of the given length (seconds).</summary>
+    protected static void Frames(int count, float deltaTime = 0.1f)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            EngineHost.RunFrame(deltaTime);
+        }
+    }
+}
