@@ -76,6 +76,26 @@ namespace UnityEngine
             return t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace?.StartsWith("System") != true;
         }
 
+        /// <summary>A new script's serialized fields left null get what the serializer gives them: "", empty arrays and lists, new [Serializable] objects.</summary>
+        internal static void FillNulls(object target, int depth)
+        {
+            for (Type t = target.GetType(); t != null && t != typeof(object) && !IsEngine(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if (!IsSerialized(f) || f.GetValue(target) != null || typeof(Object).IsAssignableFrom(ft) || ft.IsValueType) continue;
+                    if (ft == typeof(string)) f.SetValue(target, "");
+                    else if (ft.IsArray) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (depth < 7)
+                    {
+                        object value = ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                            ? Activator.CreateInstance(ft, true) : RuntimeHelpers.GetUninitializedObject(ft);
+                        if (!ft.IsGenericType) FillNulls(value, depth + 1);
+                        f.SetValue(target, value);
+                    }
+                }
+        }
+
         static void CopyFields(object src, object dst, Type type, Dictionary<Object, Object> map, int depth)
         {
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType)

@@ -69,6 +69,7 @@ namespace UnityEngine
                 foreach (Type r in new[] { req.m_Type0, req.m_Type1 })
                     if (r != null && GetComponent(r) is null) AddComponent(r);
             var c = (Component)Activator.CreateInstance(type, true);
+            if (c is MonoBehaviour) Cloner.FillNulls(c, 0);
             c.m_GameObject = this;
             m_Components.Add(c);
             if (c is MonoBehaviour mb) mb.RefreshState();
