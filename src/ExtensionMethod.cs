@@ -121,10 +121,10 @@ public static class ExtensionMethod {
         string shortPath = path;
 
         // Shortens only paths longer than 50 characters with more than four parts, keeping the
-        // first part and the two parts before the last: a/b/c/d/e.png gives a/.../c/d.
+        // first part and the last two: a/b/c/d/e.png gives a/.../d/e.png.
         if (path.Length > 50 && pathStr.Length > 4)
         {
-            shortPath =  pathStr[0]+"/.../"+ pathStr[pathStr.Length - 3]+"/"+ pathStr[pathStr.Length-2];
+            shortPath =  pathStr[0]+"/.../"+ pathStr[pathStr.Length - 2]+"/"+ pathStr[pathStr.Length-1];
         }
 
         return shortPath;

@@ -106,7 +106,7 @@ public class LevelParkingAreaMaker : MonoBehaviour
                 // Each pick comes after the previous one and at most one interval past it, so
                 // indexes strictly increase, e.g. 0-2, then up to 3 past it, capped at the list
                 // end. A pick can reach the end early, so later picks may repeat the last index.
-                tempIndex = Random.Range(tempIndex + 1, Mathf.Min((int)(tempIndex + 1 + pointIntarval), areaMakerList.Count));
+                tempIndex = Random.Range(Mathf.Min(tempIndex + 1, areaMakerList.Count - 1), Mathf.Min((int)(tempIndex + 1 + pointIntarval), areaMakerList.Count));
                 tempParkingPos = areaMakerList[tempIndex].GetParkingAreaPosition(true);
 
                 // A null spot adds nothing, which can shift the even/odd on/off pairing that

@@ -17,8 +17,6 @@ public abstract class WorldTest
         MasterAudio.PlayedSounds.Clear();
         CrossPlatformInputManager.SetAxis("Horizontal", 0);
         CrossPlatformInputManager.SetAxis("Vertical", 0);
-        SDKManager.AnswerPaidForTests = false;
-        PromotSystem.PromotSystemManagers.Instance().enablePromot = false;
         Random.InitState(1);
     }
 
