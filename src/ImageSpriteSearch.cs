@@ -38,9 +38,8 @@ public class ImageSpriteSearch : MonoBehaviour {
 
         for (int i = 0; i < tempAllImageList.Count; i++)
         {
-            // Also matches images with no sprite. When searchTargetSprite is null, every
-            // sprite-less image is a result.
-            if (tempAllImageList[i].sprite == searchTargetSprite || tempAllImageList[i].sprite == null ||tempAllImageList[i].sprite.name == searchName)
+            // When searchTargetSprite is null, every sprite-less image is a result.
+            if (tempAllImageList[i].sprite == searchTargetSprite || tempAllImageList[i].sprite != null &&tempAllImageList[i].sprite.name == searchName)
             {
                 resultImages.Add(tempAllImageList[i]);
             }

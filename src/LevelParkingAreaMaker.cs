@@ -163,9 +163,8 @@ public class LevelParkingAreaMaker : MonoBehaviour
     {
         currentParkingIndex = 0;
 
-        // Starts at 1, so element 0 keeps whatever active state it has; every later point is
-        // hidden.
-        for (int i = 1; i < passagerPointList.Count ; i++)
+        // Shows the first point and hides every later one.
+        for (int i = 0; i < passagerPointList.Count ; i++)
         {
             if ( i!= currentParkingIndex)
             {
