@@ -107,7 +107,6 @@ public class LevelTriggerTests : WorldTest
 
         SceneChanger changer = Changer(c =>
         {
-            c.usedmaterials = new SceneMaterials[0];
             c.road = Mat("");
             c.cliff = Mat("");
             c.two = Mat("");

@@ -62,9 +62,6 @@ public class RoadLevelTests : WorldTest
         creator.easyCount = easy;
         creator.startMap = Tile("Start", false, false);
         creator.endMap = Tile("End", false, false);
-        creator.mapsName = new List<string>();
-        creator.mapsPosition = new List<Vector3>();
-        creator.mapsAnlge = new List<Vector3>();
         return creator;
     }
 
