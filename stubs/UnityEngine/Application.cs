@@ -84,11 +84,6 @@ namespace UnityEngine
     }
 }
 
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-}
-
 namespace UnityEngine.SceneManagement
 {
     using UnityEngine.Events;
