@@ -2,7 +2,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum CurvyInterpolation { Linear, CatmullRom, TCB, Bezier }
+public enum CurvyInterpolation { Linear }
 
 /// <summary>One control point: a child transform of the spline.</summary>
 public class CurvySplineSegment
@@ -18,7 +18,7 @@ public class CurvySplineSegment
 public class CurvySpline : MonoBehaviour
 {
     /// <summary>Stored only; positions are always joined by straight lines here.</summary>
-    public CurvyInterpolation Interpolation = CurvyInterpolation.CatmullRom;
+    public CurvyInterpolation Interpolation;
 
     /// <summary>The child transforms, in order.</summary>
     public List<CurvySplineSegment> ControlPoints
@@ -34,18 +34,6 @@ public class CurvySpline : MonoBehaviour
     /// <summary>Nothing to rebuild: the polyline is read from the current positions on each call.</summary>
     public void RefreshImmediately(bool controlPoints, bool segments, bool skipIfNotDirty)
     {
-    }
-
-    /// <summary>Total world length of the polyline.</summary>
-    public float Length
-    {
-        get
-        {
-            float length = 0;
-            for (int i = 1; i < transform.childCount; i++)
-                length += Vector3.Distance(transform.GetChild(i - 1).position, transform.GetChild(i).position);
-            return length;
-        }
     }
 
     /// <summary>The point at this world distance along the polyline, clamped to its ends.</summary>

@@ -124,7 +124,7 @@ namespace DG.Tweening
         static readonly List<Tween> tweens = new List<Tween>();
         static TweenRunner runner;
 
-        internal static T Add<T>(T tween) where T : Tween
+        internal static Tweener Add(Tweener tween)
         {
             if (runner == null)
             {

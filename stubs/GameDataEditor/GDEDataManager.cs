@@ -52,10 +52,6 @@ namespace GameDataEditor
                     var dict = new Dictionary<string, object>();
                     foreach (JsonProperty p in e.EnumerateObject()) dict[p.Name] = ToValue(p.Value);
                     return dict;
-                case JsonValueKind.Array:
-                    var list = new List<object>();
-                    foreach (JsonElement item in e.EnumerateArray()) list.Add(ToValue(item));
-                    return list;
                 case JsonValueKind.String: return e.GetString();
                 case JsonValueKind.Number:
                     long l;

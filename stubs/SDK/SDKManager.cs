@@ -9,7 +9,6 @@ public class SDKManager : MonoBehaviour
     /// <summary>Test-only: when set, billing answers paid. Lives on the manager, so a cleared world resets it.</summary>
     public static bool AnswerPaidForTests
     {
-        get { return Instance().answerPaid; }
         set { Instance().answerPaid = value; }
     }
 

@@ -10,26 +10,13 @@ namespace UnityEngine
         public float value;
         public float inTangent;
         public float outTangent;
-
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
-        }
     }
 
     [Serializable]
     public class AnimationCurve
     {
         /// <summary>The keys, in time order.</summary>
-        public Keyframe[] keys;
-
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            this.keys = (Keyframe[])keys.Clone();
-            Array.Sort(this.keys, (a, b) => a.time.CompareTo(b.time));
-        }
+        public Keyframe[] keys = new Keyframe[0];
 
         /// <summary>
         /// Hermite interpolation between the two keys around time, using their tangents; before the

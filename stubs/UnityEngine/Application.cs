@@ -6,7 +6,7 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, WindowsWebPlayer = 5,
-        WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
+        WindowsEditor = 7, LinuxPlayer = 13
     }
 
     public static class Application
@@ -30,7 +30,7 @@ namespace UnityEngine
         public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal string m_Level;
         int m_Frames;
@@ -88,7 +88,7 @@ namespace UnityEngine.SceneManagement
 {
     using UnityEngine.Events;
 
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public struct Scene
     {

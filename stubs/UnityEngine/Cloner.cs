@@ -12,13 +12,7 @@ namespace UnityEngine
         internal static Object Clone(Object original, Action<GameObject> place)
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src is null)
-            {
-                Object copy = original.CloneAsset();
-                copy.m_Name = original.name + "(Clone)";
-                return copy;
-            }
+            if (!(original is GameObject src)) throw new ArgumentException("Only GameObjects are instantiated here.");
 
             var map = new Dictionary<Object, Object>();
             var pairs = new List<Component>();
@@ -29,7 +23,7 @@ namespace UnityEngine
             root.transform.rotation = src.transform.rotation;
             place?.Invoke(root);
             EngineHost.RefreshTree(root);
-            return map[original];
+            return root;
         }
 
         static GameObject CloneTree(Transform src, Transform parent, Dictionary<Object, Object> map, List<Component> pairs)

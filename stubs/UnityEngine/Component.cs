@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (not the real engine): Component, Behaviour, MonoBehaviour (messages state, Invoke, coroutines).
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -11,24 +10,16 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject.transform; } }
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
         internal override string GetName() { return m_GameObject.name; }
         internal override void SetName(string value) { m_GameObject.name = value; }
 
-        public bool CompareTag(string t) { return m_GameObject.tag == t; }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
 
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { m_GameObject.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -45,8 +36,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) mb.RefreshState();
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -78,13 +67,6 @@ namespace UnityEngine
             EngineHost.invokes.Add(new EngineHost.Invocation { target = this, method = methodName, due = Time.time + time });
         }
 
-        public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.target == (object)this); }
-
-        public void CancelInvoke(string methodName)
-        {
-            EngineHost.invokes.RemoveAll(i => i.target == (object)this && i.method == methodName);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!m_GameObject.activeInHierarchy)
@@ -97,31 +79,13 @@ namespace UnityEngine
             EngineHost.StepCoroutine(co);
             return co;
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine == null) return;
-            routine.m_Done = true;
-            EngineHost.coroutines.Remove(routine);
-        }
     }
 
-    public class YieldInstruction { }
-
-    /// <summary>Waits the given seconds of scaled time.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal float m_Seconds;
-        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
-        internal bool m_Done;
         internal object m_Wait;
         internal int m_ResumeFrame;
-        internal float m_ResumeTime;
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (not the real engine): the host's part — frame loop, messages by reflection, triggers, destroying, level loading.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -52,13 +51,8 @@ namespace UnityEngine
 
             foreach (Coroutine co in coroutines.ToArray())
             {
-                if (co.m_Done) continue;
-                if (co.m_Owner.m_Destroyed || !co.m_Owner.m_GameObject.activeInHierarchy)
-                {
-                    co.m_Done = true;
-                    coroutines.Remove(co);
-                }
-                else if (Time.frameCount >= co.m_ResumeFrame && Ready(co.m_Wait, co.m_ResumeTime)) StepCoroutine(co);
+                if (co.m_Owner.m_Destroyed || !co.m_Owner.m_GameObject.activeInHierarchy) coroutines.Remove(co);
+                else if (Time.frameCount >= co.m_ResumeFrame && !(co.m_Wait is AsyncOperation op && !op.isDone)) StepCoroutine(co);
             }
 
             foreach (Animator a in LiveComponents<Animator>()) a.Advance(Time.deltaTime);
@@ -153,14 +147,6 @@ namespace UnityEngine
             return list;
         }
 
-        static bool Ready(object wait, float resumeTime)
-        {
-            if (wait is WaitForSeconds) return Time.time >= resumeTime;
-            if (wait is AsyncOperation op) return op.isDone;
-            if (wait is Coroutine c) return c.m_Done;
-            return true;
-        }
-
         internal static void StepCoroutine(Coroutine co)
         {
             bool more;
@@ -168,15 +154,11 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); more = false; }
             if (!more)
             {
-                co.m_Done = true;
                 coroutines.Remove(co);
                 return;
             }
-            object wait = co.m_Routine.Current;
             co.m_ResumeFrame = Time.frameCount + 1;
-            if (wait is WaitForSeconds w) co.m_ResumeTime = Time.time + w.m_Seconds;
-            if (wait is IEnumerator nested) wait = co.m_Owner.StartCoroutine(nested);
-            co.m_Wait = wait;
+            co.m_Wait = co.m_Routine.Current;
         }
 
         /// <summary>Awake/OnEnable/OnDisable for a subtree after its activity may have changed.</summary>
@@ -306,11 +288,7 @@ namespace UnityEngine
                 Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name + ": the parameter does not match.");
                 return true;
             }
-            try
-            {
-                object result = method.Invoke(mb, method.GetParameters().Length == 0 ? null : new[] { arg });
-                if (result is IEnumerator routine) mb.StartCoroutine(routine);
-            }
+            try { method.Invoke(mb, method.GetParameters().Length == 0 ? null : new[] { arg }); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             return true;
         }

@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             m_Name = name;
@@ -36,7 +34,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)m_Components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_ActiveSelf; } }
 
         public bool activeInHierarchy
@@ -66,8 +63,7 @@ namespace UnityEngine
                 return transform;
             }
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type r in new[] { req.m_Type0, req.m_Type1 })
-                    if (r != null && GetComponent(r) is null) AddComponent(r);
+                if (GetComponent(req.m_Type0) is null) AddComponent(req.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             if (c is MonoBehaviour) Cloner.FillNulls(c, 0);
             c.m_GameObject = this;
@@ -93,12 +89,6 @@ namespace UnityEngine
             foreach (Component c in m_Components)
                 if (c is T t && !c.m_Destroyed) list.Add(t);
             return list.ToArray();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = GetComponentsInChildren<T>();
-            return all.Length > 0 ? all[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

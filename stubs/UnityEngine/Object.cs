@@ -35,14 +35,6 @@ namespace UnityEngine
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        /// <summary>Copy made by Instantiate for an object outside a hierarchy (material, sprite...).</summary>
-        internal virtual Object CloneAsset()
-        {
-            var copy = (Object)MemberwiseClone();
-            copy.m_InstanceID = ++s_LastID;
-            return copy;
-        }
-
         /// <summary>Destroyed at the end of the current frame (or of the next one, outside a frame).</summary>
         public static void Destroy(Object obj)
         {
@@ -53,8 +45,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (!IsNull(go)) go.transform.root.gameObject.m_KeepOnLoad = true;
+            if (target is GameObject go && !IsNull(go)) go.transform.root.gameObject.m_KeepOnLoad = true;
         }
 
         /// <summary>Components of type T on active scene objects.</summary>
@@ -64,7 +55,6 @@ namespace UnityEngine
             foreach (GameObject go in EngineHost.objects)
             {
                 if (!go.activeInHierarchy) continue;
-                if (go is T got) result.Add(got);
                 foreach (Component c in go.m_Components)
                     if (c is T t) result.Add(t);
             }

@@ -8,8 +8,6 @@ namespace UnityEngine
         /// <summary>Restarts the sequence from a seed, so runs repeat.</summary>
         public static void InitState(int seed) { rng = new System.Random(seed); }
 
-        public static int seed { set { InitState(value); } }
-
         /// <summary>0 to 1, both inclusive.</summary>
         public static float value { get { return (float)(rng.Next() / (double)(int.MaxValue - 1)); } }
 

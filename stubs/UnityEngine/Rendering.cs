@@ -7,25 +7,14 @@ namespace UnityEngine
     public class Renderer : Component
     {
         bool m_Enabled = true;
-        Material[] m_Materials = new Material[1];
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-
-        /// <summary>The first material (shared: no per-renderer copy is made).</summary>
-        public Material material
-        {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
-        }
-
-        public Material[] materials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])value.Clone(); } }
     }
 
     public class MeshRenderer : Renderer { }
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite;
         public Color color = Color.white;
     }
 
@@ -40,23 +29,7 @@ namespace UnityEngine
         [NonSerialized] Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
         [NonSerialized] Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
 
-        public Shader shader;
-
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-            m_Colors["_Color"] = Color.white;
-        }
-
-        public Material(Material source)
-        {
-            shader = source.shader;
-            name = source.name;
-            m_Textures = new Dictionary<string, Texture>(source.m_Textures);
-            m_Colors = new Dictionary<string, Color>(source.m_Colors);
-        }
-
-        internal override Object CloneAsset() { return new Material(this); }
+        public Material(Shader shader) { m_Colors["_Color"] = Color.white; }
 
         public void SetTexture(string propertyName, Texture value) { m_Textures[propertyName] = value; }
         public Texture GetTexture(string propertyName) { return m_Textures.TryGetValue(propertyName, out Texture t) ? t : null; }
@@ -64,33 +37,22 @@ namespace UnityEngine
         public Color GetColor(string propertyName) { return m_Colors.TryGetValue(propertyName, out Color c) ? c : default(Color); }
 
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
     }
 
-    public class Texture : Object
-    {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
-    }
+    public class Texture : Object { }
 
+    /// <summary>No pixels are kept.</summary>
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
+        public Texture2D(int width, int height) { }
     }
 
+    /// <summary>Keeps only its rect.</summary>
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, rect = rect };
-        }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { rect = rect }; }
     }
 
     public class Camera : Behaviour
@@ -194,10 +156,6 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class ContextMenu : Attribute { public readonly string menuItem; public ContextMenu(string itemName) { menuItem = itemName; } }
@@ -206,14 +164,14 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        internal Type m_Type0, m_Type1;
+        internal Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
 }
 
+// Kept so that `using UnityEngine.Serialization;` compiles: a namespace without a type is not seen by other assemblies.
 namespace UnityEngine.Serialization
 {
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
+    public sealed class FormerlySerializedAsAttribute : Attribute { }
 }

@@ -38,7 +38,7 @@ namespace UnityEngine
         public string text { get; }
     }
 
-    /// <summary>Kept in memory for the run; Save does nothing more.</summary>
+    /// <summary>Kept in memory for the run.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -52,26 +52,16 @@ namespace UnityEngine
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        A = 97, B = 98, C = 99, D = 100, S = 115, V = 118, W = 119,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
-    }
+    public enum KeyCode { None = 0, Escape = 27, Space = 32, C = 99, V = 118 }
 
     /// <summary>Only presses the host makes: a key or button is "down" for the one frame after the press.</summary>
     public static class Input

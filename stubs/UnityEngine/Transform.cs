@@ -37,7 +37,6 @@ namespace UnityEngine
         public Vector3 lossyScale { get { return m_Parent is null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -53,7 +52,6 @@ namespace UnityEngine
 
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
@@ -62,11 +60,10 @@ namespace UnityEngine
             else rotation = Quaternion.Euler(eulers) * rotation;
         }
 
-        public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
+        public Transform parent { get { return m_Parent; } set { SetParent(value); } }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
-
-        public void SetParent(Transform p, bool worldPositionStays)
+        /// <summary>Keeps the world pose.</summary>
+        public void SetParent(Transform p)
         {
             if (ReferenceEquals(p, m_Parent)) return;
             Vector3 pos = position, scale = lossyScale;
@@ -74,13 +71,10 @@ namespace UnityEngine
             m_Parent?.m_Children.Remove(this);
             m_Parent = p;
             p?.m_Children.Add(this);
-            if (worldPositionStays)
-            {
-                position = pos;
-                rotation = rot;
-                Vector3 ps = p is null ? Vector3.one : p.lossyScale;
-                m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-            }
+            position = pos;
+            rotation = rot;
+            Vector3 ps = p is null ? Vector3.one : p.lossyScale;
+            m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             EngineHost.RefreshTree(gameObject);
         }
 
@@ -88,17 +82,8 @@ namespace UnityEngine
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index) { return m_Children[index]; }
 
-        /// <summary>Child by name; a path "a/b" walks down the levels.</summary>
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                t = t.m_Children.Find(c => c.name == part);
-                if (t is null) return null;
-            }
-            return t;
-        }
+        /// <summary>Direct child by name.</summary>
+        public Transform Find(string n) { return m_Children.Find(c => c.name == n); }
 
         public Transform FindChild(string n) { return Find(n); }
 

@@ -22,34 +22,10 @@ namespace UnityEngine.Events
 
         public void RemoveListener(UnityAction call) { if (calls != null) calls.Remove(call); }
 
-        public void RemoveAllListeners() { calls = null; }
-
         public void Invoke()
         {
             if (calls == null) return;
             foreach (UnityAction call in calls.ToArray()) call();
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0>
-    {
-        List<UnityAction<T0>> calls;
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            if (calls == null) calls = new List<UnityAction<T0>>();
-            calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call) { if (calls != null) calls.Remove(call); }
-
-        public void RemoveAllListeners() { calls = null; }
-
-        public void Invoke(T0 arg0)
-        {
-            if (calls == null) return;
-            foreach (UnityAction<T0> call in calls.ToArray()) call(arg0);
         }
     }
 }

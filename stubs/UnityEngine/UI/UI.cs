@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (not the real engine): UnityEngine.UI components (nothing is drawn; their values are kept).
-using System;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -31,20 +30,14 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Selectable : MonoBehaviour { }
-
     /// <summary>A click is onClick.Invoke().</summary>
-    public class Button : Selectable
+    public class Button : MonoBehaviour
     {
-        [Serializable]
-        public class ButtonClickedEvent : UnityEvent { }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public UnityEvent onClick = new UnityEvent();
     }
 
     public class LayoutElement : MonoBehaviour
     {
         public float minWidth = -1f;
-        public float minHeight = -1f;
     }
 }
