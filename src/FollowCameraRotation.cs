@@ -61,6 +61,7 @@ public class FollowCameraRotation : MonoBehaviour {
         else
         {
             currentAngleOffset = 0;
+            targetSmoothFollowCamera.angleOffset = 0;
         }
     }
 }

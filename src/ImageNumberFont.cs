@@ -59,13 +59,14 @@ public class ImageNumberFont : MonoBehaviour {
 
         if (trimHead)
         {
-            // Hides leading '0' characters by their text index but never the last one, so "007"
-            // hides slots 0 and 1 and "000" still shows one zero.
+            // Hides leading '0' characters but never the last one, in the slots the text fills, so
+            // "007" shows only the 7 and "000" still shows one zero.
+            int firstSlot = fillinfoFromRight ? elements.Length - _text.Length : 0;
             for (int i = 0; i < _text.Length; i++)
             {
                 if (_text[i] == '0' && i != (_text.Length - 1))
                 {
-                    elements[i].SetActive(false);
+                    elements[firstSlot + i].SetActive(false);
                 }
                 else
                 {

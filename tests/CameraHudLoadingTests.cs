@@ -43,11 +43,13 @@ public class CameraHudLoadingTests : WorldTest
         FollowCameraRotation rotation = camera.AddComponent<FollowCameraRotation>();
         rotation.targetSmoothFollowCamera = follow;
         TimeManager.scale = 0;
-        Frames(11);   // 90 degrees a real second; each frame places the camera at the angle reached before it
-        Near(new Vector3(-10, 5, 0), camera.transform.position);
+        Frames(21);   // 90 degrees a real second; each frame places the camera at the angle reached before it
+        Near(new Vector3(0, 5, 10), camera.transform.position);
         follow.cameraName = "Normal";
-        Frames(1);
+        TimeManager.scale = 1;
+        Frames(60);
         Assert.Equal(0, rotation.currentAngleOffset);
+        Near(new Vector3(0, 5, -10), camera.transform.position);   // back behind the bike
     }
 
     [Fact]
@@ -209,8 +211,8 @@ public class CameraHudLoadingTests : WorldTest
 
     [Theory]
     [InlineData("42", false, true, "42...")]
-    [InlineData("00420", true, true, "..420")]   // leading zeros hidden
-    [InlineData("00000", true, true, "....0")]   // but never the last digit
+    [InlineData("0042", true, true, "...42")]   // leading zeros hidden
+    [InlineData("000", true, true, "....0")]   // but never the last digit
     [InlineData("00420", true, false, "00420")]
     public void NumberFillsFromItsSideAndTrimsLeadingZeros(string text, bool fromRight, bool trimHead, string shown)
     {
