@@ -82,8 +82,7 @@ namespace UnityEngine
                     else if (ft.IsArray) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (depth < 7)
                     {
-                        object value = ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                            ? Activator.CreateInstance(ft, true) : RuntimeHelpers.GetUninitializedObject(ft);
+                        object value = NewInstance(ft);
                         if (!ft.IsGenericType) FillNulls(value, depth + 1);
                         f.SetValue(target, value);
                     }
@@ -116,11 +115,17 @@ namespace UnityEngine
                 return nl;
             }
             if (depth >= 10) return null;
-            object copy = t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                ? Activator.CreateInstance(t, true)
-                : RuntimeHelpers.GetUninitializedObject(t);
+            object copy = NewInstance(t);
             CopyFields(v, copy, t, map, depth + 1);
             return copy;
+        }
+
+        /// <summary>By its parameterless constructor when it has one; else with no constructor run.</summary>
+        static object NewInstance(Type t)
+        {
+            return t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true)
+                : RuntimeHelpers.GetUninitializedObject(t);
         }
     }
 }
