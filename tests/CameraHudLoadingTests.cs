@@ -9,11 +9,6 @@ using Xunit;
 /// <summary>Jobs 10-12: cameras, the in-game HUD, the loading screen.</summary>
 public class CameraHudLoadingTests : WorldTest
 {
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", was " + actual);
-    }
-
     static void Near(Quaternion expected, Quaternion actual)
     {
         Assert.True(Quaternion.Angle(expected, actual) < 0.05f, "expected " + expected.eulerAngles + ", was " + actual.eulerAngles);

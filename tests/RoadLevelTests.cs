@@ -93,11 +93,6 @@ public class RoadLevelTests : WorldTest
         typeof(RoadMapCreator).GetMethod("CrearWorld", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(creator, null);
     }
 
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
-    }
-
     static int TileAt(Vector3 p) { return Mathf.RoundToInt(p.z); }
 
     [Fact]

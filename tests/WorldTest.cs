@@ -28,4 +28,9 @@ public abstract class WorldTest
             EngineHost.RunFrame(deltaTime);
         }
     }
+
+    protected static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", was " + actual);
+    }
 }
