@@ -32,10 +32,12 @@ public static class Program
         // The editor's "CreatMap" context menu.
         ContextMenuItem(road, "CreatMap");
 
-        // Point the bike at the end tile, then press V to ride and hold the throttle.
+        // Point the bike at the end tile, let the rider step into its trigger, then press V to ride
+        // and hold the throttle.
         Vector3 toEnd = road.endMapPosition - bike.transform.position;
         toEnd.y = 0;
         bike.transform.rotation = Quaternion.LookRotation(toEnd);
+        EngineHost.RunFrame(FrameTime);
         EngineHost.PressKey(KeyCode.V);
         CrossPlatformInputManager.SetAxis("Vertical", 1);
 
@@ -207,6 +209,8 @@ public static class Program
         bike.AddComponent<Rigidbody>();
         bike.AddComponent<VehicleController>().maxSpeed = 40;
         bike.AddComponent<RideTriger>().car = bike;
+        // The rider stands by the bike; its trigger lets the bike's RideTriger see someone there.
+        new GameObject("Rider").AddComponent<BoxCollider>().isTrigger = true;
         return bike;
     }
 }

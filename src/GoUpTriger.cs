@@ -15,9 +15,9 @@ public class GoUpTriger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	    // Each key press starts its own fade and sound; pressing V and C in one frame queues both,
-	    // and havePeople is not checked here.
-	    if(Input.GetKeyDown(KeyCode.V))
+	    // Each key press starts its own fade and sound; pressing V and C in one frame queues both.
+	    // Riding needs someone in the trigger; getting off does not.
+	    if(havePeople && Input.GetKeyDown(KeyCode.V))
 	    {
 		    FadeEffect.DoFade(1, gameObject, "DoRide");
 		    MasterAudio.PlaySound("Ride");

@@ -13,10 +13,15 @@ public class MotorDriverAnimator : MonoBehaviour
         get { return _currentPassager; }
         set
         {
-            // Assigning a passenger copies the driver's passenger IK setup into it and resets the
-            // shared steering smoother to its centred value, 1.
+            // Assigning a passenger clears the previous one's IK setup, copies the driver's
+            // passenger IK setup into the new one and resets the shared steering smoother to its
+            // centred value, 1.
             if (value != null)
             {
+                if (_currentPassager != null)
+                {
+                    _currentPassager.passagerIkAnimator.iKConfigures.Clear();
+                }
                 _currentPassager = value;
                 tempPassagerCtrlDir = 1;
                 _currentPassager.passagerIkAnimator.iKConfigures.Clear();
@@ -312,7 +317,7 @@ public class MotorDriverAnimator : MonoBehaviour
                     else
                     {
                         leftFootTargetTfPosition = Mathf.Repeat(leftFootCurrentTfPosition - reverseMoveDeltaPercent, 1);
-                        rightFootTargetTfPosition = Mathf.Repeat(leftFootTargetTfPosition - reverseMoveDeltaPercent - leftAndRightFootPercentOffset, 1);
+                        rightFootTargetTfPosition = Mathf.Repeat(leftFootTargetTfPosition - leftAndRightFootPercentOffset, 1);
                     }
                     UpdateFootPosition(leftFootTargetTfPosition, rightFootTargetTfPosition);
                 }

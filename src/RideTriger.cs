@@ -3,8 +3,8 @@ using System.Collections;
 using DarkTonic.MasterAudio;
 
 /// <summary>
-/// Swaps the player in or out of car: V fades and rides, C fades and gets out; the fade calls
-/// DoRide or DoUnRide on this object by name.
+/// Swaps the player in or out of car: V fades and rides while someone is in the trigger, C fades
+/// and gets out; the fade calls DoRide or DoUnRide on this object by name.
 /// </summary>
 public class RideTriger : MonoBehaviour {
 
@@ -18,7 +18,7 @@ public class RideTriger : MonoBehaviour {
 	
 	void Update () {
 
-		if(Input.GetKeyDown(KeyCode.V))
+		if(havePeople && Input.GetKeyDown(KeyCode.V))
 		{
 			FadeEffect.DoFade(1, gameObject,"DoRide");
 			MasterAudio.PlaySound("Ride");

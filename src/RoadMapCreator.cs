@@ -191,8 +191,12 @@ public class RoadMapCreator : MonoBehaviour
     {
         int tempIndex = UnityEngine.Random.Range(0, maps.Length);
         // A tile flagged with more than one difficulty consumes from each of those counters. If
-        // any one of them is used up, the pick is skipped, although counters already decremented
-        // for that pick stay decremented.
+        // any one of them is used up, the pick is skipped before any counter is taken.
+        Map tempPick = maps[tempIndex].GetComponent<Map>();
+        if ((tempPick.easy && easyCountSave <= 0) || (tempPick.medium && mediumCountSave <= 0) || (tempPick.hard && hardCountSave <= 0))
+        {
+            return;
+        }
         if (maps[tempIndex].GetComponent<Map>().easy)
         {
             if (easyCountSave > 0)

@@ -185,7 +185,17 @@ public class RiderAndDataTests : WorldTest
     {
         Component triger = new GameObject("Triger").AddComponent(type);
         type.GetField("car").SetValue(triger, car);
+        triger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         return triger;
+    }
+
+    static GameObject Person(Vector3 position)
+    {
+        var person = new GameObject("Person");
+        person.transform.position = position;
+        person.AddComponent<BoxCollider>();
+        Frames(1);
+        return person;
     }
 
     [Theory]
@@ -196,6 +206,12 @@ public class RiderAndDataTests : WorldTest
         var car = new GameObject("Car").AddComponent<VehicleController>();
         Component triger = Triger(type, car.gameObject);
         Listener listener = Listen(car);
+        GameObject person = Person(new Vector3(5, 0, 0));
+        EngineHost.PressKey(KeyCode.V);
+        Frames(10);
+        Assert.Empty(listener.heard);
+        person.transform.position = Vector3.zero;
+        Frames(1);
         EngineHost.PressKey(KeyCode.V);
         Frames(10);
         EngineHost.PressKey(KeyCode.C);
@@ -212,6 +228,7 @@ public class RiderAndDataTests : WorldTest
         var car = new GameObject("Car").AddComponent<VehicleController>();
         Triger(typeof(RideTriger), car.gameObject);
         Listener listener = Listen(car);
+        Person(Vector3.zero);
         EngineHost.PressKey(KeyCode.V);
         Frames(3);
         Assert.Equal(new[] { "Ride" }, MasterAudio.PlayedSounds);
@@ -237,11 +254,8 @@ public class RiderAndDataTests : WorldTest
     public void HavePeopleFollowsTheTrigger(Type type)
     {
         Component triger = Triger(type, new GameObject("Car"));
-        triger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-        var person = new GameObject("Person");
-        person.AddComponent<BoxCollider>();
+        GameObject person = Person(Vector3.zero);
         FieldInfo havePeople = type.GetField("havePeople");
-        Frames(1);
         Assert.True((bool)havePeople.GetValue(triger));
         person.transform.position = new Vector3(5, 0, 0);
         Frames(1);
