@@ -14,7 +14,7 @@ public class Dontde : MonoBehaviour {
 	/// time until none remain.
 	/// </summary>
 	[ContextMenu("fgfgd")]
-	void sas()
+	void DeleteTrees()
 	{
 		while(GameObject.Find("Tree")!=null)
 		{
