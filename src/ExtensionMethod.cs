@@ -180,14 +180,7 @@ public static class ExtensionMethod {
             return null;
         }
 
-        UnityEngine.Object resultObject = null;
-
-        if (resultObject == null)
-        {
-            resultObject = UnityEngine.Object.Instantiate(original);
-        }
-
-        return resultObject;
+        return UnityEngine.Object.Instantiate(original);
     }
 
     public static void SwapPosition(ref Transform a,ref Transform b,bool localPosition = true)
