@@ -31,8 +31,8 @@ public class ToggleRenderEnable : MonoBehaviour
     public void GetRendererList()
     {
         targetRenderers.Clear();
-        // This includes the renderer on this object itself and on inactive children? No, only
-        // active children, since GetComponentsInChildren skips inactive objects by default.
+        // This includes the renderer on this object itself and on active children only, since
+        // GetComponentsInChildren skips inactive objects by default.
         targetRenderers.AddRange(gameObject.GetComponentsInChildren<Renderer>());
     }
 
