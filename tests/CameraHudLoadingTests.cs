@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
-/// <summary>Jobs 10-12: cameras, the in-game HUD, the loading screen.</summary>
+/// <summary>Cameras, the in-game HUD, the loading screen.</summary>
 public class CameraHudLoadingTests : WorldTest
 {
     static void Near(Quaternion expected, Quaternion actual)
@@ -26,7 +26,7 @@ public class CameraHudLoadingTests : WorldTest
         return done();
     }
 
-    // ---- Job 10: cameras ----
+    // ---- cameras ----
 
     [Fact]
     public void FollowCameraSpinsOnRealTimeInItsRotationView()
@@ -94,7 +94,7 @@ public class CameraHudLoadingTests : WorldTest
         Near(wheel.transform.rotation, mesh.transform.rotation);
     }
 
-    // ---- Job 11: HUD ----
+    // ---- HUD ----
 
     static SpeedInfo Gauge()
     {
@@ -234,7 +234,7 @@ public class CameraHudLoadingTests : WorldTest
         Assert.Equal(1, Time.timeScale);
     }
 
-    // ---- Job 12: loading ----
+    // ---- loading ----
 
     static LoadingPos LoadingScreen(bool isAsync, float keepTime)
     {

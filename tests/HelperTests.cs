@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 22: helper methods and editor tools.</summary>
+/// <summary>Helper methods and editor tools.</summary>
 public class HelperTests : WorldTest
 {
     [Theory]

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 and 8: dressing the level for the chosen scene, and the level's trigger volumes.
+/// Dressing the level for the chosen scene, and the level's trigger volumes.
 /// </summary>
 public class LevelTriggerTests : WorldTest
 {

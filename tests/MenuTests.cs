@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 13-17: scene choice, shop and garage lists, special offer, skipping a level, rating.</summary>
+/// <summary>Scene choice, shop and garage lists, special offer, skipping a level, rating.</summary>
 public class MenuTests : WorldTest
 {
     static GDEUserDataData User { get { return Main.Sington().GetUserData(); } }

@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
-/// <summary>Jobs 5-7 and 9: Garage skins, game data, getting on and off, the rider's animation.</summary>
+/// <summary>Garage skins, game data, getting on and off, the rider's animation.</summary>
 public class RiderAndDataTests : WorldTest
 {
     /// <summary>Hears RideCar / UnRideCar with whether the car was usable at that moment.</summary>
@@ -45,7 +45,7 @@ public class RiderAndDataTests : WorldTest
         return child;
     }
 
-    // ---- Job 5: Garage skins ----
+    // ---- Garage skins ----
 
     static GameObject Prefab(string path, string name)
     {
@@ -102,7 +102,7 @@ public class RiderAndDataTests : WorldTest
         if (left != null) Assert.Equal(left, props.GetChild(0).name);
     }
 
-    // ---- Job 6: game data ----
+    // ---- game data ----
 
     [Fact]
     public void UserDataTakesSavedValuesOverDefaultsAndSavesChanges()
@@ -179,7 +179,7 @@ public class RiderAndDataTests : WorldTest
         Assert.Null(main.GetNowLevelData(3));
     }
 
-    // ---- Job 7: get on and off ----
+    // ---- get on and off ----
 
     static Component Triger(Type type, GameObject car)
     {
@@ -262,7 +262,7 @@ public class RiderAndDataTests : WorldTest
         Assert.False((bool)havePeople.GetValue(triger));
     }
 
-    // ---- Job 9: the rider ----
+    // ---- the rider ----
 
     class Rig
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-3: generating a road level, building the saved level, placing pick-up and drop-off points.
+/// Generating a road level, building the saved level, placing pick-up and drop-off points.
 /// </summary>
 public class RoadLevelTests : WorldTest
 {

@@ -6,7 +6,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 18-21: more-games promotion, panels and the back button, named UI tweens, button sounds.</summary>
+/// <summary>More-games promotion, panels and the back button, named UI tweens, button sounds.</summary>
 public class WidgetTweenTests : WorldTest
 {
     /// <summary>A scale tween: shows 0 → 2, hides to 0.5, over 0.5 s.</summary>
